@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class CamelRotScript : MonoBehaviour {
+	[SerializeField]
+	private int i;
+
+	private bool allowInit=true;
+
+	void FixedUpdate () {
+
+		// Picks +90 or -90 degrees once per activation; OnDisable rearms it so a reused object
+		// turns again.
+		if (allowInit) {
+			int ran = Random.Range (0, 2);
+			if (ran == 0) {
+				Quaternion temp = transform.parent.localRotation;
+				// The parent's raw quaternion components, not Euler angles, are used as the base
+				// angles here.
+				transform.localRotation = Quaternion.Euler (new Vector3 (temp.x, temp.y + 90, temp.z));
+				i++;
+			}
+			if (ran == 1) {
+				Quaternion temp = transform.parent.localRotation;
+				transform.localRotation = Quaternion.Euler (new Vector3 (temp.x, temp.y - 90, temp.z));
+				i++;
+			}
+			allowInit = false;
+		}
+	}
+	void OnDisable(){
+		allowInit = true;
+	}
+}

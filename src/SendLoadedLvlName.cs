@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Start is empty, so this component does nothing.
+/// </summary>
+public class SendLoadedLvlName : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+
+    }
+
+}
