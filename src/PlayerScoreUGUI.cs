@@ -216,15 +216,15 @@ public class PlayerScoreUGUI : MonoBehaviour {
 
 
 			gameUIController.PlayerScoreGUI.text = CurrentPlayerScore.ToString();
-			// Cleared on every playing step so the next Dead or Idle state saves exactly once.
+			// Cleared on every playing step so the next Dead or Stopped state saves exactly once.
 			isAllValsSavedToPlPrefs = false;
 		}
 		gameUIController.speedLbl.text = playerControls.curSpeedMetric.ToString("F0");
 
 
-		// The flag starts false, so an Idle state before play also writes the loaded values back
+		// The flag starts false, so a Stopped state before play also writes the loaded values back
 		// once.
-		if (playerControls.CurrentGameState == PlayerControls.GameState.Dead || playerControls.CurrentGameState == PlayerControls.GameState.Idle)
+		if (playerControls.CurrentGameState == PlayerControls.GameState.Dead || playerControls.CurrentGameState == PlayerControls.GameState.Stopped)
 		{
 			if (!isAllValsSavedToPlPrefs)
 			{
