@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Purchase entry points that only log; nothing is bought or granted here.
+/// Purchase entry points; each hands its product to GoogleBillingManager, which grants it once paid.
 /// </summary>
 public class BillingControler : MonoBehaviour {
 
@@ -11,33 +11,40 @@ public class BillingControler : MonoBehaviour {
     {
         // Kept alive across scenes; BillingLoader names the instance so it is not created twice.
         DontDestroyOnLoad(gameObject);
+
+        GoogleBillingManager.init();
     }
 
 
     public void BuySmallPackage()
     {
         Debug.Log("BuySmallPackage");
+        GoogleBillingManager.purchase(GoogleBillingManager._BUY_SMALL_PACKAGE);
     }
 
     public void BuyMediumPackage()
     {
         Debug.Log("BuyMediumPackage");
+        GoogleBillingManager.purchase(GoogleBillingManager._BUY_MEDIUM_PACKAGE);
     }
 
     public void BuyLargePackage()
     {
         Debug.Log("BuyLargePackage");
+        GoogleBillingManager.purchase(GoogleBillingManager._BUY_LARGE_PACKAGE);
     }
 
     public void BuyHugePackage()
     {
         Debug.Log("BuyHugePackage");
+        GoogleBillingManager.purchase(GoogleBillingManager._BUY_HUGE_PACKAGE);
         
     }
 
     public void RESTORE_PURCHASES()
     {
         Debug.Log("RESTORE_PURCHASES");
+        GoogleBillingManager.restore();
     }
 
 }

@@ -29,16 +29,16 @@ public class BillingLoader : MonoBehaviour {
             GameObject obj = (GameObject)Instantiate(billingControllerPref);
 
             // The name is what later Find calls match on; other scripts look up
-            // "my_GPServicesController" the same way.
+            // "my_GooglePlayServices" the same way.
             obj.name = "_BILLING_CONTROLLER";
         }
 
 
-        if (!GameObject.Find("my_GPServicesController"))
+        if (!GameObject.Find("my_GooglePlayServices"))
         {
             GameObject obj = (GameObject)Instantiate(GPSControllerPref);
 
-            obj.name = "my_GPServicesController";
+            obj.name = "my_GooglePlayServices";
 
         }
 

@@ -130,6 +130,8 @@ public class GameOverMenu : MonoBehaviour {
 		}
 
 
+		ShowChallengesPopup ();
+
 		// Zeroed before the best-score checks so the next run starts from nothing; the values read
 		// above stay in the fields.
 		PlayerPrefs.SetInt ("CurScore", 0);

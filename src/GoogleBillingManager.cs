@@ -23,13 +23,14 @@ public class GoogleBillingManager {
 
 
     /// <summary>
-    /// Does nothing yet, so IsInitialized stays false and isInited always reports false.
+    /// Connects to the billing service once and listens for its answers.
     /// </summary>
     public static void init() {
         if(!IsInitialized) {
-         
-       
-          
+            BillingService.PurchaseFinished += OnPurchaseFinished;
+            BillingService.ProductRestored += RestoreProducts;
+            BillingService.Connect();
+            IsInitialized = true;
         }
     }
 
@@ -39,7 +40,7 @@ public class GoogleBillingManager {
         
 
         Debug.Log("purchase: " + productId);
-		
+        BillingService.Purchase(productId);
 
     }
 
@@ -104,6 +105,18 @@ public class GoogleBillingManager {
         }
 
 
+    }
+
+    public static void restore() {
+        BillingService.RestorePurchases();
+    }
+
+    private static void OnPurchaseFinished(string productIdentifier, bool paid)
+    {
+        if (paid)
+        {
+            UnlockProducts(productIdentifier);
+        }
     }
 
     private static void RestoreProducts(string productIdentifier)

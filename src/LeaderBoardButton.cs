@@ -12,7 +12,7 @@ public class LeaderBoardButton : MonoBehaviour {
     void Start () {
 
 
-        googlePlayServicesScr = GameObject.Find("my_GPServicesController").GetComponent<my_GooglePlayServices>();
+        googlePlayServicesScr = GameObject.Find("my_GooglePlayServices").GetComponent<my_GooglePlayServices>();
     }
 	
 

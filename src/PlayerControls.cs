@@ -1223,6 +1223,8 @@ public class PlayerControls : MonoBehaviour
         CurrentGameState = GameState.Dead;
 
         lensFlare.enabled = false;
+
+        gameUIController.SetActiveGameOverMenu();
     }
 
 

@@ -11,7 +11,7 @@ public class ShowLeaderBoardButtons : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        _GPServicesScr = GameObject.Find("my_GPServicesController").GetComponent<my_GooglePlayServices>();
+        _GPServicesScr = GameObject.Find("my_GooglePlayServices").GetComponent<my_GooglePlayServices>();
 	}
 
 
