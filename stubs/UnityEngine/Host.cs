@@ -35,7 +35,7 @@ namespace UnityEngine
         public static void Reset(string dataPath)
         {
             foreach (GameObject go in objects.ToList()) go.destroyed = true;
-            objects.Clear(); scenes.Clear(); loads.Clear(); OpenedUrls.Clear(); Log.Clear();
+            objects.Clear(); scenes.Clear(); loads.Clear(); OpenedUrls.Clear(); Log.Clear(); Exceptions.Clear();
             Generation++;
             pendingLevel = null; building = 0; inFrame = false; QualityLevel = 0; QuitRequested = false;
             Time.Reset();
@@ -53,6 +53,9 @@ namespace UnityEngine
             Log.Add(line);
             Out.WriteLine(line);
         }
+
+        /// <summary>The active objects of the scene, in the order they were made.</summary>
+        public static IEnumerable<GameObject> Objects { get { return objects.Where(g => g.Live).ToList(); } }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
@@ -115,13 +118,14 @@ namespace UnityEngine
                     {
                         if (m.destroyed) break;
                         m.Invocations.Remove(inv);
-                        Find(m.GetType(), inv.method, 0)?.Invoke(m, null);
+                        MethodInfo method = Find(m.GetType(), inv.method, 0);
+                        if (method != null) Invoke(method, m, null);
                     }
                     if (!m.gameObject.Live) continue;
                     foreach (Coroutine co in m.Coroutines.ToList())
                     {
                         if (m.destroyed) break;
-                        if (co.Ready) co.Step();
+                        if (co.Ready) Guard(co.Step, m, "coroutine");
                         if (co.done) m.Coroutines.Remove(co);
                     }
                 }
@@ -155,8 +159,8 @@ namespace UnityEngine
                         Type p = m.GetParameters()[0].ParameterType;
                         args = new[] { arg is string s && p != typeof(string) ? Convert.ChangeType(s, p, System.Globalization.CultureInfo.InvariantCulture) : arg };
                     }
-                    object result = m.Invoke(c, args);
-                    if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+                    object result = Invoke(m, c, args);
+                    if (result is IEnumerator routine && c is MonoBehaviour mb) Guard(() => mb.StartCoroutine(routine), c, message);
                 }
             }
             finally { inFrame = false; }
@@ -242,9 +246,32 @@ namespace UnityEngine
         {
             MethodInfo m = Find(b.GetType(), message, 0);
             if (m == null) return;
-            object result = m.Invoke(b, null);
-            if (result is IEnumerator routine && b is MonoBehaviour mb) mb.StartCoroutine(routine);
+            object result = Invoke(m, b, null);
+            if (result is IEnumerator routine && b is MonoBehaviour mb) Guard(() => mb.StartCoroutine(routine), b, message);
         }
+
+        /// <summary>A script's exception is logged, as Unity's console does, and the loop goes on.</summary>
+        internal static object Invoke(MethodInfo m, object target, object[] args)
+        {
+            try { return m.Invoke(target, args); }
+            catch (TargetInvocationException e) { Exception(target, m.Name, e.InnerException); return null; }
+        }
+
+        internal static void Guard(Action action, object target, string context)
+        {
+            try { action(); }
+            catch (System.Exception e) when (!(e is TargetInvocationException)) { Exception(target, context, e); }
+        }
+
+        private static void Exception(object target, string context, System.Exception e)
+        {
+            Print("Exception in " + target.GetType().Name + "." + context + ": " + e.GetType().Name + ": " + e.Message);
+            if (Environment.GetEnvironmentVariable("HOST_TRACE") != null) Print(e.StackTrace);
+            Exceptions.Add(e);
+        }
+
+        /// <summary>Exceptions the scripts threw since the engine started.</summary>
+        public static readonly List<System.Exception> Exceptions = new List<System.Exception>();
 
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 

@@ -111,6 +111,10 @@ namespace UnityEngine
             return null;
         }
 
+        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+
+        public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
