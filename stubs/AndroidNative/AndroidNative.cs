@@ -85,7 +85,7 @@ public class AndroidAdMobController
         OnRewardedVideoAdClosed();
     }
 
-    private static void NextFrame(Action action)
+    internal static void NextFrame(Action action)
     {
         var go = new GameObject("AdLoader");
         UnityEngine.Object.DontDestroyOnLoad(go);
@@ -115,11 +115,15 @@ public class GooglePlayConnection
     public static GPConnectionState State { get { return Instance.state; } }
     public static event Action ActionPlayerConnected { add { Instance.connected += value; } remove { Instance.connected -= value; } }
 
+    /// <summary>Sign-in answers on the next frame.</summary>
     public void Connect()
     {
-        state = GPConnectionState.STATE_CONNECTED;
-        Debug.Log("Google Play: connected");
-        connected();
+        AndroidAdMobController.NextFrame(() =>
+        {
+            state = GPConnectionState.STATE_CONNECTED;
+            Debug.Log("Google Play: connected");
+            connected();
+        });
     }
 }
 
