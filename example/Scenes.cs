@@ -73,6 +73,8 @@ public static class Scenes
         }
         GameObject trial = Prefab("TimeTrialController");
         Add<TimeTrialController>(trial);
+        Set(trial.GetComponent<TimeTrialController>(), "destinationPointPrefab", Prefab("DestinationPoint"));
+        Get<List<AudioClip>>(trial.GetComponent<TimeTrialController>(), "winBgMusicList").Add(new AudioClip { name = "WinMusic" });
         Set(level, "timeTrialController_GO", trial);
         Set(level, "vespaMotorbikePrefab", Bike("Vespa"));
         Set(level, "SUZUKI_DR200SMotorbikePrefab", Bike("SUZUKIDR200S"));
@@ -177,6 +179,11 @@ public static class Scenes
         if (!active) go.SetActive(false);
         made.Add(go);
         return go;
+    }
+
+    private static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
 
     private static GameObject Prefab(string name)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ public class MainMenuTests : Engine
         Assert.Equal(1f, Get<UISlider>(ui, "musicSlider").value);
         Assert.Equal(1f, ui.mainMenuAudioSource.volume);
         Assert.Equal(1f, PlayerPrefs.GetFloat("SoundVolSettings"));
-        Assert.Empty(Host.Exceptions);
+        Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message + e.StackTrace.Split((char)10)[0])));
 
         PlayerPrefs.SetInt("TotalMoney", 700);
         PlayerPrefs.SetFloat("MusicSettings", 0.3f);

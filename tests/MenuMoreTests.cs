@@ -134,7 +134,7 @@ public class MenuMoreTests : Engine
         PlayerPrefs.SetString("CurGamenMode", "Unknown");
         Host.SendMessage(buttons, "SHOWLEADERBOARD");
         Assert.Equal(new[] { "all", "LEADERBOARD_ID_POLICE_PURSUIT_PLACEHOLDER" }, GooglePlayManager.Instance.ShownBoards);
-        Assert.Empty(Host.Exceptions);
+        Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message + e.StackTrace.Split((char)10)[0])));
     }
 
     [Fact]
@@ -200,7 +200,7 @@ public class MenuMoreTests : Engine
         Assert.Equal(42, PlayerPrefs.GetInt("TotalMeat"));
         Assert.Equal(1, PlayerPrefs.GetInt("IsDesertUnlocked"));
         Assert.Equal(0, PlayerPrefs.GetInt("IsMiamiUnlocked"));
-        Assert.Empty(Host.Exceptions);
+        Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message + e.StackTrace.Split((char)10)[0])));
 
         using (FileStream stream = File.Create(file)) new BinaryFormatter().Serialize(stream, new Other());
         Load("MainMenu");
