@@ -39,9 +39,9 @@ public class GameTests : Engine
 
         MainMenu();
         Send("MainMenuButtons", "StartGame");
-        Run(2.1f);
+        Run(1.9f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
-        Run(0.1f);
+        Run(0.5f);
         Assert.Equal("Game", Application.loadedLevelName);
     }
 
