@@ -122,7 +122,7 @@ public static class Scenes
     {
         GameObject bike = Prefab(name);
         bike.tag = "Player";
-        Add<Collider>(bike);
+        var bikeCollider = Add<Collider>(bike);
         Add<Rigidbody>(bike);
         var controls = Add<PlayerControls>(bike);
         Add<PlayerScoreUGUI>(bike);
@@ -140,7 +140,9 @@ public static class Scenes
         GameObject steer = Obj("SteerWheel", bike);
         Add<Renderer>(steer);
         controls.steerWheelT = steer.transform;
-        Set(Add<CheckDeathReservCollider>(Obj("DeathReservCollider", bike)), "gameCamera", camera);
+        var death = Add<CheckDeathReservCollider>(Obj("DeathReservCollider", bike));
+        Set(death, "gameCamera", camera);
+        Set(death, "playerCollider", bikeCollider);
         GameObject generator = Obj("CarObstaclesGenerator", bike);
         var traffic = Add<CarObstaclesGenerator>(generator);
         traffic.trafficLanes.AddRange(Lanes);

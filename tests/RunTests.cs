@@ -1,0 +1,194 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunTests : Engine
+{
+    private static PlayerControls Fast(string mode = "OneWayMode")
+    {
+        PlayerControls player = Game(mode);
+        Scenes.Set(player, "m_Topspeed", 90f);
+        Scenes.Set(player, "tempMaxSpeed", 90f);
+        player.TargetSpeed = 85f;
+        player.speed = 85f;
+        Run(0.2f);
+        return player;
+    }
+
+    private static GameObject Car()
+    {
+        GameObject car = Find<CarPoolManager>("PoolManager").carList[0];
+        car.SetActive(true);
+        return car;
+    }
+
+    private static void Crash(PlayerControls player)
+    {
+        Host.SendMessage(player.checkDeathReservCollider.gameObject, "OnCollisionEnter", new Collision(Car().GetComponent<Collider>()));
+    }
+
+    [Fact]
+    public void G5_G6_CloseOvertakeScoresAndACrashOpensTheGameOverMenu()
+    {
+        PlayerControls player = Fast();
+        Assert.True(player.curSpeedMetric >= 100f);
+        PlayerScoreUGUI score = player.GetComponent<PlayerScoreUGUI>();
+        Assert.Equal(2, score.Multiplier_k);
+        GameObject trigger = Scenes.Obj("OvertakeTrigger", player.gameObject);
+        var overtake = Scenes.Add<MultiplierScoreTrigger>(trigger);
+        Scenes.Set(overtake, "playerControls", player);
+        Scenes.Set(overtake, "playerScore", score);
+        Scenes.Set(overtake, "closeOvertakeAddScoreLabel_L", Host.Prefab("Label_L"));
+        Scenes.Set(overtake, "closeOvertakeAddScoreLabel_R", Host.Prefab("Label_R"));
+        Get<GameObject>(overtake, "closeOvertakeAddScoreLabel_L").AddComponent<UILabel>();
+        Get<GameObject>(overtake, "closeOvertakeAddScoreLabel_R").AddComponent<UILabel>();
+        Host.Frame();
+        int before = score.playerScore();
+        Host.SendMessage(trigger, "OnTriggerEnter", Car().GetComponent<Collider>());
+        Assert.Equal(1, PlayerPrefs.GetInt("CloseOvertakes"));
+        Assert.InRange(score.playerScore() - before, 100, 110);
+        Scenes.Set(score, "Distance", 1200f);
+
+        Crash(player);
+        Assert.Equal(PlayerControls.GameState.Dead, player.CurrentGameState);
+        GameUIController ui = Find<GameUIController>("GUI_CONTROLLER");
+        Run(1.6f);
+        Assert.Null(GameObject.Find("GameOverMenu"));
+        Run(2f);
+        GameOverMenu menu = Find<GameOverMenu>("GameOverMenu");
+        int saved = PlayerPrefs.GetInt("BestScore_OneWay");
+        Assert.True(saved > 100);
+        Assert.Equal(saved.ToString(), Text(menu, "scoreLbl"));
+        Assert.Equal("1", Text(menu, "closeOvertakesLbl"));
+        Assert.Equal(saved, GooglePlayManager.Instance.BestScores["leaderboard_best_score_one_way_traffic"]);
+        Assert.Equal(1, PlayerPrefs.GetInt("RUN_1000_METERS_CHALLENGETICK"));
+        Assert.Equal(0, PlayerPrefs.GetInt("CurScore"));
+        Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message)));
+    }
+
+    [Fact]
+    public void G6_ASlowBumpOnlyTouchesAndTheBestScoreStaysWhenNotBeaten()
+    {
+        PlayerControls player = Game();
+        Crash(player);
+        Assert.Equal(PlayerControls.GameState.Playing, player.CurrentGameState);
+        Assert.True(player.carWasTouched);
+        Run(1.1f);
+        Assert.False(player.carWasTouched);
+        PlayerPrefs.SetInt("BestScore_OneWay", 1000000);
+        player.speed = 90f;
+        Crash(player);
+        Run(4f);
+        Assert.Equal(1000000, PlayerPrefs.GetInt("BestScore_OneWay"));
+        Assert.Empty(GooglePlayManager.Instance.BestScores);
+    }
+
+    [Fact]
+    public void G7_GameOverButtons()
+    {
+        AndroidAdMob.Client.AdsAvailable = false;
+        PlayerControls player = Fast();
+        Crash(player);
+        Run(4f);
+        AndroidAdMob.Client.AdsAvailable = false;
+        Run(6f);
+        Send("GameButtons", "SaveMeFreeButton");
+        Assert.Equal(0, AndroidAdMob.Client.RewardedVideosShown);
+        Assert.Equal(1, Get<UIPlayTween>(Find<GameOverMenu>("GameOverMenu"), "noAvailableVideoBlock_PT").playedForward);
+        int score = PlayerPrefs.GetInt("BestScore_OneWay");
+        Send("GameButtons", "ShareBtn");
+        Assert.Contains(score.ToString(), AndroidSocialGate.Shared.Single());
+        Send("GameButtons", "ShowLeaderboard");
+        Host.Frame();
+        Assert.Contains("LEADERBOARD_ID_ONE_WAY_PLACEHOLDER", GooglePlayManager.Instance.ShownBoards);
+        PlayerPrefs.SetInt("TotalMoney", 1499);
+        Send("GameButtons", "SaveMeMoneyButton");
+        Assert.Equal(1499, PlayerPrefs.GetInt("TotalMoney"));
+        Send("GameButtons", "PlayAgainFromGameOverBtn");
+        Assert.Equal(0, PlayerPrefs.GetInt("CurScore"));
+        Assert.True(PlayerPrefs.GetInt("TotalMoney") >= 1499);
+        Assert.Equal("Game", Application.loadedLevelName);
+        Host.Frame();
+        Send("GameButtons", "GoToStoreBtn");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Equal(1, PlayerPrefs.GetInt("AllowShowStoreScreen"));
+    }
+
+    [Fact]
+    public void G8_PauseStopsTimeAndTheMenuPopupLeavesThroughTheAdPath()
+    {
+        PlayerControls player = Game();
+        Send("GameButtons", "PauseBtn");
+        Host.Frame();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotNull(GameObject.Find("PauseMenu"));
+        float distance = player.Distance;
+        Run(1f);
+        Assert.Equal(distance, player.Distance);
+        Send("GameButtons", "ResumeBtn");
+        Host.Frame();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Null(GameObject.Find("PauseMenu"));
+        Send("GameButtons", "ShowBackToMainMenuPopupBtn");
+        Assert.Equal(PlayerControls.GameState.Pause, player.CurrentGameState);
+        Send("GameButtons", "BackToMainMenuPopupNoBtn");
+        Assert.Equal(PlayerControls.GameState.Playing, player.CurrentGameState);
+        Send("GameButtons", "BackToMainMenuPopupYesBtn");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void G9_PolicePursuitStartsAtSpeedAndRaisesTheMultiplier()
+    {
+        PlayerControls player = Fast("PolicePursuitMode");
+        GameObject police = Find<CarPoolManager>("PoolManager").carList.Last();
+        Scenes.Add<PoliceCarController>(police);
+        police.SetActive(true);
+        Host.Frame();
+        Host.SendMessage(police, "OnTriggerEnter", player.GetComponent<Collider>());
+        Assert.True(player.PursuitActive);
+        Run(1f);
+        Assert.Equal(8, player.GetComponent<PlayerScoreUGUI>().Multiplier_k);
+        player.Die();
+        Run(0.1f);
+        Assert.True(PlayerPrefs.GetFloat("PolicePursuitTime") > 0.5f);
+    }
+
+    [Fact]
+    public void G10_TimeTrialCheckpointsAndTheClock()
+    {
+        PlayerControls player = Game("TimeTrialMode");
+        GameUIController ui = Find<GameUIController>("GUI_CONTROLLER");
+        Assert.Equal("38.0", ui.timerLbl.text);
+        Run(80f);
+        Assert.Equal(PlayerControls.GameState.Stopped, player.CurrentGameState);
+        Run(4f);
+        Assert.Equal("Time is up", ui.gameOverTextLabel.text);
+
+    }
+
+    [Fact]
+    public void G11_TutorialShowsUntilDontShowIsChosen()
+    {
+        Game();
+        GameObject panel = Scenes.Obj("Tutorial");
+        var tutorial = Scenes.Add<GameTutorialsController>(panel);
+        Scenes.Set(tutorial, "ignoreBtn", Scenes.Add<UIButton>(Scenes.Obj("Ignore", panel)));
+        Scenes.Set(tutorial, "dontShowBtn", Scenes.Add<UIButton>(Scenes.Obj("DontShow", panel)));
+        Scenes.Set(tutorial, "bgTC", Scenes.Add<TweenColor>(Scenes.Obj("Bg", panel)));
+        Scenes.Set(tutorial, "checkSprite", Scenes.Obj("Check", panel, false));
+        Host.Frame();
+        Host.SendMessage(Get<UIButton>(tutorial, "ignoreBtn").gameObject, "OnClick");
+        Run(1.1f);
+        Assert.False(panel.activeSelf);
+        Assert.False(PlayerPrefs.HasKey("AllowShowTutorial"));
+        panel.SetActive(true);
+        Host.SendMessage(Get<UIButton>(tutorial, "dontShowBtn").gameObject, "OnClick");
+        Run(2f);
+        Assert.Equal(1, PlayerPrefs.GetInt("AllowShowTutorial"));
+        Assert.False(panel.activeSelf);
+        GameObject again = Scenes.Obj("Tutorial2");
+        Scenes.Add<GameTutorialsController>(again);
+        Assert.False(again.activeSelf);
+    }
+}
