@@ -10,13 +10,6 @@ public class GameTests : Engine
         Run(seconds);
     }
 
-    private static void Crash(PlayerControls player)
-    {
-        GameObject car = Find<CarPoolManager>("PoolManager").carList[0];
-        car.SetActive(true);
-        Host.SendMessage(player.checkDeathReservCollider.gameObject, "OnCollisionEnter", new Collision(car.GetComponent<Collider>()));
-    }
-
     [Fact]
     public void G1_LevelBuildsRoadWorldAndTheChosenBike()
     {
