@@ -103,6 +103,7 @@ public static class Scenes
         GameObject pool = Obj("PoolManager");
         pool.tag = "PoolManager";
         var pooling = Add<CarPoolManager>(pool);
+        Set(gameUI.gameOverMenuController, "poolManager", pool);
         foreach (string car in new[] { "Car_Sedan", "Car_Truck", "Car_Police" })
             pooling.obstacles.Add(new poolCarObstacle { carPrefab = Car(car), poolAmount = 3 });
 
