@@ -12,9 +12,17 @@ public static class Scenes
 
     public static void Register()
     {
-        Host.RegisterScene("Loader", Loader);
-        Host.RegisterScene("MainMenu", MainMenu);
-        Host.RegisterScene("Game", Game);
+        Host.RegisterScene("Loader", () => Build(Loader));
+        Host.RegisterScene("MainMenu", () => Build(MainMenu));
+        Host.RegisterScene("Game", () => Build(Game));
+    }
+
+    /// <summary>Builds a scene, then fills only what that scene left unset.</summary>
+    private static void Build(Action scene)
+    {
+        made.Clear();
+        scene();
+        Finish();
     }
 
     private static void Loader()
@@ -22,7 +30,6 @@ public static class Scenes
         GameObject loader = Obj("GameLoader");
         Set(Add<GameLoaderController>(loader), "bikeMoveBySound_GO", Obj("BikeMoveBySound", loader, false));
         Add<LoaderRotation>(Obj("LoaderIcon"));
-        Finish();
     }
 
     private static void MainMenu()
@@ -53,7 +60,6 @@ public static class Scenes
         Add<TimeTrackingAnalytics>(Obj("TimeTrackingAnalytics"));
         Add<OneSignalInit>(Obj("OneSignalInit"));
         Add<InternetConnection>(Obj("InternetConnection"));
-        Finish();
     }
 
     private static void Game()
@@ -115,7 +121,6 @@ public static class Scenes
         Set(level, "rearUpBtn_GO", rearUp);
         Add<GameUIBtnsScript>(Obj("GameButtons"));
         Add<GameUIBtnsScript>(Obj("StartButton"));
-        Finish();
     }
 
     /// <summary>A bike: the "Player" with its camera, traffic generator and deactivators riding along.</summary>
@@ -219,7 +224,6 @@ public static class Scenes
                 foreach (FieldInfo f in SerializedFields(script.GetType()))
                     if (f.GetValue(script) as UnityEngine.Object == null) f.SetValue(script, Placeholder(script, f));
         }
-        made.Clear();
     }
 
     private static object Placeholder(MonoBehaviour owner, FieldInfo field)
