@@ -23,8 +23,8 @@ public class ClickableLink : MonoBehaviour
                 end = txt.Length;
             }
 
-            // Tapping on a space itself gives an empty word, so nothing opens.
-            if (start == end)
+            // Tapping on a space leaves no word (it would end before it starts), so nothing opens.
+            if (start >= end)
             {
                 return;
             }

@@ -104,6 +104,7 @@ public class MenuMoreTests : Engine
         UICamera.lastHit.point = new Vector3(5.5f, 0f, 0f);
         Host.SendMessage(link, "OnClick");
         Assert.Equal(6, Host.OpenedUrls.Count);
+        Assert.Empty(Host.Exceptions);
         UICamera.lastHit.point = new Vector3(10.5f, 0f, 0f);
         Host.SendMessage(link, "OnClick");
         Assert.Equal("http://example.org/x", Host.OpenedUrls.Last());
