@@ -80,6 +80,8 @@ public static class Scenes
         GameObject trial = Prefab("TimeTrialController");
         Add<TimeTrialController>(trial);
         Set(trial.GetComponent<TimeTrialController>(), "destinationPointPrefab", Prefab("DestinationPoint"));
+        foreach (string label in new[] { "addedNextIntervalTimeLabel_R", "addedCheckPointBonusScoreLabel_L" })
+            Add<UILabel>(Set(trial.GetComponent<TimeTrialController>(), label, Prefab(label)));
         Get<List<AudioClip>>(trial.GetComponent<TimeTrialController>(), "winBgMusicList").Add(new AudioClip { name = "WinMusic" });
         Set(level, "timeTrialController_GO", trial);
         Set(level, "vespaMotorbikePrefab", Bike("Vespa"));

@@ -160,6 +160,11 @@ public class RunTests : Engine
         PlayerControls player = Game("TimeTrialMode");
         GameUIController ui = Find<GameUIController>("GUI_CONTROLLER");
         Assert.Equal("38.0", ui.timerLbl.text);
+        Run(4f);
+        player.transform.position = new Vector3(0f, 0f, -3001f);
+        Run(0.1f);
+        Assert.InRange(float.Parse(ui.timerLbl.text), 71f, 73f);
+        Assert.Equal("35s", Host.Objects.Select(g => g.GetComponent<UILabel>()).First(l => l != null && l.name.StartsWith("addedNext")).text);
         Run(80f);
         Assert.Equal(PlayerControls.GameState.Stopped, player.CurrentGameState);
         Run(4f);
