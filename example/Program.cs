@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -29,6 +30,12 @@ public static class Program
                 case "send":
                     GameObject target = GameObject.Find(words[1]);
                     if (target == null) Console.WriteLine("No active object " + words[1]);
+                    else if (words.Length > 3 && Contact(target, words[2]) is Type contact)
+                    {
+                        Collider other = GameObject.Find(words[3])?.GetComponent<Collider>();
+                        if (other == null) Console.WriteLine("No active object with a collider " + words[3]);
+                        else Host.SendMessage(target, words[2], contact == typeof(Collision) ? new Collision(other) : (object)other);
+                    }
                     else Host.SendMessage(target, words[2], words.Length > 3 ? words[3] : null);
                     break;
                 case "key":
@@ -48,5 +55,15 @@ public static class Program
             }
         }
         if (!Host.QuitRequested) Host.Quit();
+    }
+
+    /// <summary>Collider or Collision when a script on the object takes that contact as the message's argument.</summary>
+    private static Type Contact(GameObject target, string message)
+    {
+        return target.GetComponents<Component>()
+            .SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            .Where(m => m.Name == message && m.GetParameters().Length == 1)
+            .Select(m => m.GetParameters()[0].ParameterType)
+            .FirstOrDefault(t => t == typeof(Collider) || t == typeof(Collision));
     }
 }

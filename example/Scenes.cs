@@ -71,6 +71,8 @@ public static class Scenes
             GameObject road = Prefab("RoadStraight" + place + "_Start");
             road.tag = "Road";
             Obj("TargetDirection", road);
+            GameObject tunnel = Obj("TonnelTrigger", road);
+            Set(Add<TonnelTriggerController>(tunnel), "revervZone", Add<AudioReverbZone>(tunnel));
             Set(level, "roadStraight" + place + "_Start", road);
             GameObject world = Prefab("WorldManager" + place);
             world.tag = "GameManager";
@@ -98,6 +100,10 @@ public static class Scenes
         gameUI.gameOverMenuController = Add<GameOverMenu>(gameOver);
         Add<CheckNewChallenges>(gameOver);
         Set(gameUI, "gameOverMenu", gameOver);
+        Add<GameOverInterstitial>(gameOver);
+        GameObject gameOverBG = Obj("GameOverMenuBG", gameOver);
+        Add<TweenColor>(gameOverBG);
+        gameUI.gameOverMenuBG = Add<UISprite>(gameOverBG);
         GameObject pause = Obj("PauseMenu", gui, false);
         Set(gameUI, "pauseMenu", pause);
         Set(gameUI, "goToMainMenuPopup_GO", Obj("GoToMainMenuPopup", gui, false));
@@ -106,14 +112,24 @@ public static class Scenes
             Set(gameUI, broken, Obj(broken, gui, false));
         Set(gameUI, "brakesDriftDangeurIcon", Obj("BrakesDriftDangerIcon", gui, false));
         Add<GUIManagerUGUI>(Obj("GUIManager"));
-        Add<AudioSource>(Obj("BgMusic"));
+        GameObject tutorial = Obj("TutorialPanel", gui);
+        var tutorials = Add<GameTutorialsController>(tutorial);
+        Set(tutorials, "ignoreBtn", Add<UIButton>(Obj("IgnoreButton", tutorial)));
+        Set(tutorials, "dontShowBtn", Add<UIButton>(Obj("DontShowButton", tutorial)));
+        Set(tutorials, "bgTC", Add<TweenColor>(tutorial));
+        Set(tutorials, "checkSprite", Obj("CheckSprite", tutorial, false));
+        GameObject music = Obj("BgMusic");
+        var bgMusic = Add<BgMusicController>(music);
+        gameUI.bgMusicSource = Set(bgMusic, "myAudioSource", Add<AudioSource>(music));
+        gameUI.bgPauseMusic = Set(bgMusic, "pauseAudioSource", Add<AudioSource>(Obj("PauseMusic", pause)));
 
         GameObject pool = Obj("PoolManager");
         pool.tag = "PoolManager";
         var pooling = Add<CarPoolManager>(pool);
         Set(gameUI.gameOverMenuController, "poolManager", pool);
+        // One police car: any police car that leaves the road ends the pursuit, and no contact returns cars to the pool.
         foreach (string car in new[] { "Car_Sedan", "Car_Truck", "Car_Police" })
-            pooling.obstacles.Add(new poolCarObstacle { carPrefab = Car(car), poolAmount = 3 });
+            pooling.obstacles.Add(new poolCarObstacle { carPrefab = Car(car), poolAmount = car == "Car_Police" ? 1 : 3 });
 
         Add<InputsControllers>(Obj("AccelButton")).buttonName = InputsControllers.ButtonName.accelBtn;
         Add<InputsControllers>(Obj("BrakeButton")).buttonName = InputsControllers.ButtonName.deccBtn;
@@ -156,8 +172,31 @@ public static class Scenes
         traffic.trafficLanes.AddRange(Lanes);
         Add<CarObstaclesDeactivator>(Obj("CarObstaclesDeactivator", bike));
         Add<CarObstaclesDeactivator>(Obj("RearCarObstaclesDeactivator", bike)).isItRearDeactivator = true;
+        var overtake = Add<MultiplierScoreTrigger>(Obj("CloseOvertakeTrigger", bike));
+        Set(overtake, "playerControls", controls);
+        Set(overtake, "playerScore", bike.GetComponent<PlayerScoreUGUI>());
+        Add<UILabel>(Set(overtake, "closeOvertakeAddScoreLabel_L", Prefab("CloseOvertakeAddScoreLabel_L")));
+        Add<UILabel>(Set(overtake, "closeOvertakeAddScoreLabel_R", Prefab("CloseOvertakeAddScoreLabel_R")));
+        foreach (SidesTrigers.TriggerType side in Enum.GetValues(typeof(SidesTrigers.TriggerType)))
+        {
+            var trigger = Add<SidesTrigers>(Obj(side.ToString(), bike));
+            trigger.triggerType = side;
+            Set(trigger, "playerControls", controls);
+        }
+        Set(controls, "m_Topspeed", Engines[name].topSpeed);
+        controls.powerRange = Engines[name].powerRange;
         return bike;
     }
+
+    /// <summary>
+    /// Each bike's top speed and pull, rising with its power in the garage: at full throttle every one passes
+    /// 100 on the speedometer and reaches the time trial's first checkpoint within its own allowance.
+    /// </summary>
+    private static readonly Dictionary<string, (float topSpeed, float powerRange)> Engines = new Dictionary<string, (float, float)>
+    {
+        { "Vespa", (85f, 0.05f) }, { "SUZUKIDR200S", (95f, 0.06f) }, { "BMW1100R", (105f, 0.075f) },
+        { "YamahaYZF750R", (130f, 0.09f) }, { "HarleyDavidsonNR", (135f, 0.1f) },
+    };
 
     private static readonly float[] Lanes = { -6f, -2f, 2f, 6f };
 
@@ -169,7 +208,12 @@ public static class Scenes
         Add<Collider>(car);
         Add<Rigidbody>(car);
         Obj("FastShadow", car);
-        if (name == "Car_Police") Add<CarsObstaclesMovementPolice>(car).trafficLanes.AddRange(Lanes);
+        if (name == "Car_Police")
+        {
+            var police = Add<CarsObstaclesMovementPolice>(car);
+            police.trafficLanes.AddRange(Lanes);
+            Set(Add<PoliceCarController>(car), "carsObstaclesMovement", police);
+        }
         else Add<CarsObstaclesMovement>(car).trafficLanes.AddRange(Lanes);
         return car;
     }

@@ -48,6 +48,7 @@ public class GameTests : Engine
         Assert.True(player.speed > start);
         Assert.True(float.Parse(ui.speedLbl.text) > 0);
         Assert.True(player.GetComponent<SoudController>() != null && player.GetComponent<AudioSource>().volume == 1f);
+        Assert.True(Find<AudioSource>("BgMusic").isPlaying);
         Accelerate(20f);
         Assert.InRange(player.speed, player.MaxSpeed * 0.95f, player.MaxSpeed * 1.0001f);
         Assert.True(player.Distance > 100f);
@@ -62,11 +63,18 @@ public class GameTests : Engine
         Assert.True(Get<AudioSource>(player, "signalBeepSound").isPlaying);
         Send("HornButton", "OnPress", false);
         Assert.False(Get<AudioSource>(player, "signalBeepSound").isPlaying);
-        player.SetOnTonnelLights();
+        Send("TonnelTrigger", "OnTriggerEnter", player.GetComponent<Collider>());
         Assert.True(Get<Projector>(player, "frontLight").enabled);
-        player.SetOffTonnelLights();
+        Send("TonnelTrigger", "OnTriggerExit", player.GetComponent<Collider>());
         Assert.False(Get<Projector>(player, "frontLight").enabled);
         Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message + e.StackTrace.Split((char)10)[0])));
+
+        PlayerPrefs.SetFloat("MusicSettings", 0.5f);
+        Load("Game");
+        Assert.Equal(0.5f, Find<AudioSource>("BgMusic").volume);
+        PlayerPrefs.SetFloat("SoundVolSettings", 0.04f);
+        Load("Game");
+        Assert.Null(GameObject.Find("BgMusic"));
     }
 
     [Fact]
@@ -74,7 +82,7 @@ public class GameTests : Engine
     {
         PlayerControls player = Game("PolicePursuitMode");
         CarPoolManager pool = Find<CarPoolManager>("PoolManager");
-        Assert.Equal(9, pool.carList.Count);
+        Assert.Equal(7, pool.carList.Count);
         Assert.Equal("Car_Police", pool.obstacles.Last().carPrefab.name);
         Run(1f);
         Assert.DoesNotContain(pool.carList, c => c.activeSelf);

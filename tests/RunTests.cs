@@ -4,14 +4,12 @@ using Xunit;
 
 public class RunTests : Engine
 {
+    /// <summary>The fastest bike at full throttle, past 100 on the speedometer.</summary>
     private static PlayerControls Fast(string mode = "OneWayMode")
     {
-        PlayerControls player = Game(mode);
-        Scenes.Set(player, "m_Topspeed", 90f);
-        Scenes.Set(player, "tempMaxSpeed", 90f);
-        player.TargetSpeed = 85f;
-        player.speed = 85f;
-        Run(0.2f);
+        PlayerControls player = Game(mode, "HarleyDavidsonNR");
+        Send("AccelButton", "OnPress", true);
+        Run(4f);
         return player;
     }
 
@@ -34,17 +32,8 @@ public class RunTests : Engine
         Assert.True(player.curSpeedMetric >= 100f);
         PlayerScoreUGUI score = player.GetComponent<PlayerScoreUGUI>();
         Assert.Equal(2, score.Multiplier_k);
-        GameObject trigger = Scenes.Obj("OvertakeTrigger", player.gameObject);
-        var overtake = Scenes.Add<MultiplierScoreTrigger>(trigger);
-        Scenes.Set(overtake, "playerControls", player);
-        Scenes.Set(overtake, "playerScore", score);
-        Scenes.Set(overtake, "closeOvertakeAddScoreLabel_L", Host.Prefab("Label_L"));
-        Scenes.Set(overtake, "closeOvertakeAddScoreLabel_R", Host.Prefab("Label_R"));
-        Get<GameObject>(overtake, "closeOvertakeAddScoreLabel_L").AddComponent<UILabel>();
-        Get<GameObject>(overtake, "closeOvertakeAddScoreLabel_R").AddComponent<UILabel>();
-        Host.Frame();
         int before = score.playerScore();
-        Host.SendMessage(trigger, "OnTriggerEnter", Car().GetComponent<Collider>());
+        Send("CloseOvertakeTrigger", "OnTriggerEnter", Car().GetComponent<Collider>());
         Assert.Equal(1, PlayerPrefs.GetInt("CloseOvertakes"));
         Assert.InRange(score.playerScore() - before, 100, 110);
         Scenes.Set(score, "Distance", 1200f);
@@ -142,10 +131,10 @@ public class RunTests : Engine
     {
         PlayerControls player = Fast("PolicePursuitMode");
         GameObject police = Find<CarPoolManager>("PoolManager").carList.Last();
-        Scenes.Add<PoliceCarController>(police);
         police.SetActive(true);
+        police.transform.position = player.transform.position;
         Host.Frame();
-        Host.SendMessage(police, "OnTriggerEnter", player.GetComponent<Collider>());
+        Send("Car_Police", "OnTriggerEnter", player.GetComponent<Collider>());
         Assert.True(player.PursuitActive);
         Run(1f);
         Assert.Equal(8, player.GetComponent<PlayerScoreUGUI>().Multiplier_k);
@@ -155,45 +144,38 @@ public class RunTests : Engine
     }
 
     [Fact]
-    public void G10_TimeTrialCheckpointsAndTheClock()
+    public void G10_TheFirstCheckpointAtFullThrottleAndTheClockRunningOutIntoTheGameOverMenu()
     {
         PlayerControls player = Game("TimeTrialMode");
         GameUIController ui = Find<GameUIController>("GUI_CONTROLLER");
         Assert.Equal("38.0", ui.timerLbl.text);
-        Run(4f);
-        player.transform.position = new Vector3(0f, 0f, -3001f);
-        Run(0.1f);
-        Assert.InRange(float.Parse(ui.timerLbl.text), 71f, 73f);
+        Send("AccelButton", "OnPress", true);
+        Run(40f);
+        Assert.True(player.transform.position.z <= -3000f);
         Assert.Equal("35s", Host.Objects.Select(g => g.GetComponent<UILabel>()).First(l => l != null && l.name.StartsWith("addedNext")).text);
-        Run(80f);
+        Assert.Equal(PlayerControls.GameState.Playing, player.CurrentGameState);
+        Send("AccelButton", "OnPress", false);
+        Run(40f);
         Assert.Equal(PlayerControls.GameState.Stopped, player.CurrentGameState);
-        Run(4f);
         Assert.Equal("Time is up", ui.gameOverTextLabel.text);
-
+        Assert.NotNull(GameObject.Find("GameOverMenu"));
+        Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message)));
     }
 
     [Fact]
     public void G11_TutorialShowsUntilDontShowIsChosen()
     {
         Game();
-        GameObject panel = Scenes.Obj("Tutorial");
-        var tutorial = Scenes.Add<GameTutorialsController>(panel);
-        Scenes.Set(tutorial, "ignoreBtn", Scenes.Add<UIButton>(Scenes.Obj("Ignore", panel)));
-        Scenes.Set(tutorial, "dontShowBtn", Scenes.Add<UIButton>(Scenes.Obj("DontShow", panel)));
-        Scenes.Set(tutorial, "bgTC", Scenes.Add<TweenColor>(Scenes.Obj("Bg", panel)));
-        Scenes.Set(tutorial, "checkSprite", Scenes.Obj("Check", panel, false));
-        Host.Frame();
-        Host.SendMessage(Get<UIButton>(tutorial, "ignoreBtn").gameObject, "OnClick");
+        Send("IgnoreButton", "OnClick");
         Run(1.1f);
-        Assert.False(panel.activeSelf);
+        Assert.Null(GameObject.Find("TutorialPanel"));
         Assert.False(PlayerPrefs.HasKey("AllowShowTutorial"));
-        panel.SetActive(true);
-        Host.SendMessage(Get<UIButton>(tutorial, "dontShowBtn").gameObject, "OnClick");
+        Load("Game");
+        Send("DontShowButton", "OnClick");
         Run(2f);
         Assert.Equal(1, PlayerPrefs.GetInt("AllowShowTutorial"));
-        Assert.False(panel.activeSelf);
-        GameObject again = Scenes.Obj("Tutorial2");
-        Scenes.Add<GameTutorialsController>(again);
-        Assert.False(again.activeSelf);
+        Assert.Null(GameObject.Find("TutorialPanel"));
+        Load("Game");
+        Assert.Null(GameObject.Find("TutorialPanel"));
     }
 }
