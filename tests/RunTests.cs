@@ -152,6 +152,7 @@ public class RunTests : Engine
         Send("AccelButton", "OnPress", true);
         Run(40f);
         Assert.True(player.transform.position.z <= -3000f);
+        Assert.True(float.Parse(ui.timerLbl.text) > 30f);
         Assert.Equal("35s", Host.Objects.Select(g => g.GetComponent<UILabel>()).First(l => l != null && l.name.StartsWith("addedNext")).text);
         Assert.Equal(PlayerControls.GameState.Playing, player.CurrentGameState);
         Send("AccelButton", "OnPress", false);
