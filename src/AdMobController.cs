@@ -102,13 +102,13 @@ public class AdMobController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Random.Range(0, 3) gives 0, 1 or 2, so the ad path runs one time in three; otherwise the
-	/// main menu loads at once.
+	/// Random.Range(0, 3) gives 0, 1 or 2, so the ad path runs one time in three while an
+	/// interstitial is ready; otherwise the main menu loads at once.
 	/// </summary>
 	public void ShowInterstitialAdBackToMMenu(){
 		//only 1/3
 		int ran = Random.Range (0, 3);
-		if (ran == 1) {
+		if (ran == 1 && IsInterstisialsAdReady) {
 			// The main menu is loaded from the close callback, so the scene change waits until the
 			// player dismisses the ad.
 			AndroidAdMob.Client.OnInterstitialClosed += OnInterstitialWasClosed;
@@ -170,6 +170,8 @@ public class AdMobController : MonoBehaviour {
 		Singleton<AndroidAdMobController>.Instance.OnInterstitialLoaded -= OnInterstitialLoaded;
 		Singleton<AndroidAdMobController>.Instance.OnInterstitialFailedLoading -= OnInterstitialFailedLoaded;
 		IsInterstisialsAdReady = false;
+		// A failed load is tried again after five seconds, as after a shown ad.
+		Invoke("LoadInterstitial", 5);
 	}
 
 	private void OnInterstitialWasClosed(){

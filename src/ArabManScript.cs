@@ -54,7 +54,7 @@ public class ArabManScript : MonoBehaviour {
 			// While frightened the figure keeps its animated pose; otherwise it is pinned to its
 			// start rotation and x/y, with only z free.
 			if(!anim.GetBool("AllowFright")){
-				transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, startYRot, transform.localRotation.z));
+				transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.eulerAngles.x, startYRot, transform.localRotation.eulerAngles.z));
 				transform.localPosition = new Vector3(startPos.x, startPos.y, transform.localPosition.z);}
 		} else {
 			// Leaving the range clears the fright flag, so the figure can be frightened again on
@@ -62,7 +62,7 @@ public class ArabManScript : MonoBehaviour {
 			anim.SetBool("AllowWalk", false);
 			anim.SetBool("AllowIdle", true);
 			anim.SetBool("AllowFright", false);
-			transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, startYRot, transform.localRotation.z));
+			transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.eulerAngles.x, startYRot, transform.localRotation.eulerAngles.z));
 			transform.localPosition = new Vector3(startPos.x, startPos.y, transform.localPosition.z);}
 
 	}

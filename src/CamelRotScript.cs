@@ -13,14 +13,12 @@ public class CamelRotScript : MonoBehaviour {
 		if (allowInit) {
 			int ran = Random.Range (0, 2);
 			if (ran == 0) {
-				Quaternion temp = transform.parent.localRotation;
-				// The parent's raw quaternion components, not Euler angles, are used as the base
-				// angles here.
+				Vector3 temp = transform.parent.localRotation.eulerAngles;
 				transform.localRotation = Quaternion.Euler (new Vector3 (temp.x, temp.y + 90, temp.z));
 				i++;
 			}
 			if (ran == 1) {
-				Quaternion temp = transform.parent.localRotation;
+				Vector3 temp = transform.parent.localRotation.eulerAngles;
 				transform.localRotation = Quaternion.Euler (new Vector3 (temp.x, temp.y - 90, temp.z));
 				i++;
 			}

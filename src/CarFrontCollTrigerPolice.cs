@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Police variant of the front trigger; it reads every car's speed from CarsObstaclesMovement.
+/// Police variant of the front trigger; it reads each car's speed from its movement script.
 /// </summary>
 public class CarFrontCollTrigerPolice : MonoBehaviour {
 
@@ -58,9 +58,12 @@ public class CarFrontCollTrigerPolice : MonoBehaviour {
 				//check if nearest car exist
 				if(nearestCar.activeInHierarchy){
 
-					// A police car in the list has no CarsObstaclesMovement component, and this
-					// lookup would fail for it.
-					carsObstaclesMovement.targetSpeed=nearestCar.GetComponent<CarsObstaclesMovement>().curSpeed;
+					// A police car has CarsObstaclesMovementPolice instead of CarsObstaclesMovement.
+					if(nearestCar.name!="Car_Police"){
+						carsObstaclesMovement.targetSpeed=nearestCar.GetComponent<CarsObstaclesMovement>().curSpeed;
+					} else {
+						carsObstaclesMovement.targetSpeed=nearestCar.GetComponent<CarsObstaclesMovementPolice>().curSpeed;
+					}
 				
 					carsObstaclesMovement.nearestCarDistnce=minDistance;
 				} else {

@@ -674,6 +674,7 @@ public class CarsObstaclesMovement : MonoBehaviour
 		targetSpeed = targetSpeedAtStart;
 		curSpeed = curSpeedAtStart;
 		carSkin.transform.localEulerAngles = Vector3.zero;
+		tempT.localPosition = new Vector3 (0.0f, 0.0f, 200.0f);
 	}
 	
 }

@@ -857,6 +857,8 @@ public class CarsObstaclesMovementPolice : MonoBehaviour
 		targetSpeed = targetSpeedAtStart;
 		curSpeed = curSpeedAtStart;
 		carSkin.transform.localEulerAngles = Vector3.zero;
+		tempT.localPosition = new Vector3(0,0,200);
+		pursuiteDistance = 0;
 	}
 	#endregion	
 	

@@ -102,6 +102,7 @@ public class CheckDeathReservCollider : MonoBehaviour
 					}
 
 					// carWasTouched stays true for one second after each bump.
+					CancelInvoke("ResetCarWasTouchedEvent");
 					Invoke("ResetCarWasTouchedEvent", 1);
 					audioSource.PlayOneShot(impactToObstacleSound);
 				}

@@ -154,9 +154,11 @@ public class CheckForSavedPlayerData : MonoBehaviour
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		bf.Binder = new PlayerDataBinder();
-		FileStream file = File.Open(root + "/PlayerSaves.dat", FileMode.Open);
-		PlayerData data = (PlayerData)bf.Deserialize(file);
-		file.Close();
+		PlayerData data;
+		using (FileStream file = File.Open(root + "/PlayerSaves.dat", FileMode.Open))
+		{
+			data = (PlayerData)bf.Deserialize(file);
+		}
 
 
 		// Best scores merge upward: the higher of the file value and the PlayerPrefs value wins.

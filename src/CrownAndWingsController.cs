@@ -111,20 +111,19 @@ public class CrownAndWingsController : MonoBehaviour {
     
     /// <summary>
     /// Pieces cap at 2; the second piece converts the pair into one stored use, and BtnsTimer later
-    /// resets the count to 0 once the fill animation reaches 1.
+    /// resets the count to 0 once the fill animation reaches 1. A piece picked up before that is
+    /// lost.
     /// </summary>
     public void AddWingsPieses() {
         if (wingsPieses < 2) {
             wingsPieses++;
             allowAddWingsPiece = true; 
             wingsTimer.invert = true;
-        }
 
-        // Runs on every call while pieces stay at 2, so another pickup before BtnsTimer resets the
-        // count adds one more use.
-        if (wingsPieses == 2) {
-            AddWingsAttempts();
-            wingsUIBtn.isEnabled = true;
+            if (wingsPieses == 2) {
+                AddWingsAttempts();
+                wingsUIBtn.isEnabled = true;
+            }
         }
 
     }
@@ -214,11 +213,11 @@ public class CrownAndWingsController : MonoBehaviour {
             crownPieses++;
             allowAddCrownPiece = true;
             crownTimer.invert = true;
-        }
 
-        if (crownPieses == 2) {
-            AddCrownAttempts();
-            crownUIBtn.isEnabled = true;
+            if (crownPieses == 2) {
+                AddCrownAttempts();
+                crownUIBtn.isEnabled = true;
+            }
         }
 
     }

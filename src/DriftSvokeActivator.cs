@@ -8,6 +8,8 @@ public class DriftSvokeActivator : MonoBehaviour {
 
     private void OnEnable()
     {
+        // A stop still pending from an earlier disable would end the smoke of this activation.
+        CancelInvoke("StopParticleSystem");
         driftSmokeGO.SetActive(true);
         driftSmokeParticle.Play();
         driftSmokeParticle.enableEmission = true;

@@ -208,9 +208,7 @@ public class GameUIController : MonoBehaviour {
     }
 
 	void Update () {
-		// GetKey is true on every frame the key is held, so these calls repeat each frame until it
-		// is released.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (adMobController != null) {
 				adMobController.ShowInterstitialAdBackToMMenu ();
 				adMobController.HideBanner ();

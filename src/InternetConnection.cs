@@ -7,24 +7,27 @@ public class InternetConnection : MonoBehaviour {
 	public static bool isActive = false;
 
 	void Awake(){
-		// Treated as online only when the response is 2xx and its first 80 characters contain
-		// "schema.org/WebPage". Any exception or non-2xx status yields an empty string and counts
-		// as offline.
-		string html = GetHtmlFromUri ("http://google.com");
-		if (html == string.Empty) {
-			isActive = false;
-		} else if (!html.Contains ("schema.org/WebPage")) {
-			isActive = false;
-		} else {
-			isActive = true;
-		}
+		// The request waits for its answer, so it runs on a pool thread and the scene goes on;
+		// isActive stays false until it is known.
+		System.Threading.ThreadPool.QueueUserWorkItem(delegate {
+			// Treated as online only when the response is 2xx and its first 80 characters contain
+			// "schema.org/WebPage". Any exception or non-2xx status yields an empty string and counts
+			// as offline.
+			string html = GetHtmlFromUri ("http://google.com");
+			if (html == string.Empty) {
+				isActive = false;
+			} else if (!html.Contains ("schema.org/WebPage")) {
+				isActive = false;
+			} else {
+				isActive = true;
+			}
 
-		Debug.Log ("InternetConnection: " + isActive);
+			Debug.Log ("InternetConnection: " + isActive);
+		});
 	}
 
 	public string GetHtmlFromUri(string resource) {
 		string html = string.Empty;
-		// The request is synchronous, so Awake blocks until it responds or fails.
 		HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resource);
 
 		try {

@@ -239,7 +239,8 @@ public class MainMenuUIController : MonoBehaviour
         {
             NGUITools.SetActive(locationsMenuPanel, false);
             NGUITools.SetActive(settingsMenuPanel, false);
-            NGUITools.SetActive(sroreMenuPanel, false);
+            // The store stays open when Start opened it for the AllowShowStoreScreen flag.
+            NGUITools.SetActive(sroreMenuPanel, isStoreMenuActive);
             NGUITools.SetActive(infoPagePanel, false);
             NGUITools.SetActive(privacyPolicyPagePanel, false);
             NGUITools.SetActive(garagePanel, false);
@@ -248,7 +249,7 @@ public class MainMenuUIController : MonoBehaviour
         }
 
         //chek if ESC button is presset (on mobal devices it's BACK button)
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // On the main menu, Escape/Back hands over to the AdMob controller's quit
             // interstitial. On any sub-page it returns to the main menu instead.
@@ -525,7 +526,7 @@ public class MainMenuUIController : MonoBehaviour
 
     public void SetSoundVolume(float val)
     {
-        mainMenuAudioSource.volume = val;
+        GetComponent<AudioSource>().volume = val;
 
         PlayerPrefs.SetFloat("SoundVolSettings", val);
     }
@@ -1092,6 +1093,8 @@ public class MainMenuUIController : MonoBehaviour
         else
         {
             string motorbikeName = PlayerPrefs.GetString("MotorbikeName");
+            // The saved bike is always an owned one, so the garage can start it.
+            NGUITools.SetActive(playBtnFromGarage_GO, true);
 
             switch (motorbikeName)
             {

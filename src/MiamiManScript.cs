@@ -87,7 +87,7 @@ public class MiamiManScript : MonoBehaviour {
 			if (!anim.GetBool ("AllowFright")) {
 				// Passes quaternion components x and z as if they were Euler angles; only the y
 				// angle is reset to the start value.
-				transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.x, startYRot, transform.localRotation.z));
+				transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.eulerAngles.x, startYRot, transform.localRotation.eulerAngles.z));
 				// Position resets on x and y only; z is left as it is.
 				transform.localPosition = new Vector3 (startPos.x, startPos.y, transform.localPosition.z);
 			}
@@ -97,7 +97,7 @@ public class MiamiManScript : MonoBehaviour {
 			anim.SetBool ("AllowIdle", true);
 			// Fright is cleared only once the player is beyond signalDistance.
 			anim.SetBool ("AllowFright", false);
-			transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.x, startYRot, transform.localRotation.z));
+			transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.eulerAngles.x, startYRot, transform.localRotation.eulerAngles.z));
 			transform.localPosition = new Vector3 (startPos.x, startPos.y, transform.localPosition.z);
 		}
 

@@ -60,13 +60,15 @@ public class SoudController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-			// Outside Playing all three sources are muted rather than stopped, so they keep
-			// looping silently.
+			// Outside Playing all sources are muted rather than stopped, so they keep
+			// looping silently. The simple style has only the high source.
 			if(m_CarController.CurrentGameState == PlayerControls.GameState.Playing){
 				Controller_3 ();
 			}else{
-				m_LowAccel.volume = 0f;
-				m_LowDecel.volume = 0f;
+				if(engineSoundStyle == EngineAudioOptions.FourChannel){
+					m_LowAccel.volume = 0f;
+					m_LowDecel.volume = 0f;
+				}
 				m_HighAccel.volume = 0f;
 			}
 
@@ -86,12 +88,17 @@ public class SoudController : MonoBehaviour
 			{
 				tempSpeed = ULerp(1.0f, 2.0f, m_CarController.Revs);
 				m_HighAccel.pitch = tempSpeed;
-			}else{
+			}else if(engineSoundStyle == EngineAudioOptions.FourChannel){
 				// On release the push sound restarts at full volume, log10(10) = 1.
 				fadePushSound = 10;
 				m_LowDecel.volume = 0;
 				allowPushSound = false;
 			}
+
+		// The low sources below exist only in the four channel style.
+		if(engineSoundStyle == EngineAudioOptions.Simple){
+			return;
+		}
 
 		// Read before decrement; clamped to 2.8..9, so volume decays from 1 toward about 0.45 over
 		// roughly 83 frames, at a rate set by frame rate.

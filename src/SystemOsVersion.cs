@@ -4,7 +4,7 @@ using System;
 public class SystemOsVersion : MonoBehaviour {
 
 	/// <summary>
-	/// Stays 0 when the string has no OS token.
+	/// Stays 0 when the string has no OS token; 0 when no number follows it.
 	/// </summary>
 	public static int systemOsVersion;
 
@@ -38,7 +38,7 @@ public class SystemOsVersion : MonoBehaviour {
 						systemNumString += systemNumBlocks[myNum+1 + i];
 					}
 				}
-				systemOsVersion = Convert.ToInt32(systemNumString);
+				int.TryParse(systemNumString, out systemOsVersion);
 			}
 		}
 	}

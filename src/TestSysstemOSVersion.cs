@@ -23,7 +23,7 @@ public class TestSysstemOSVersion : MonoBehaviour {
 		systemNumBlocks = systemNumString.Split(pattern);
 
 		// Joins the last two tokens: "iPhone OS 7.1" gives 71, but "8.1.2" gives 12.
-		systemNumInt = Convert.ToInt32(systemNumBlocks[systemNumBlocks.Length - 2] + systemNumBlocks[systemNumBlocks.Length - 1]);
+		int.TryParse(systemNumBlocks[systemNumBlocks.Length - 2] + systemNumBlocks[systemNumBlocks.Length - 1], out systemNumInt);
 
 		print (systemNumInt);
 

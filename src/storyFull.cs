@@ -12,6 +12,7 @@ public class storyFull : MonoBehaviour {
 
 
 	private GameObject mainMenuCamera;
+	private GameObject lionRenderTextureCamera;
 
 	[SerializeField]
 	private GameObject objectsRoot_Story_1, objectsRoot_Story_2, objectsRoot_Story_3;
@@ -62,11 +63,12 @@ public class storyFull : MonoBehaviour {
 		// Keeps the screen awake through the timeline of about 185 seconds.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-		// Cached because GameObject.Find cannot find it once deactivated, and CloseStory needs it
-		// again.
+		// Cached because GameObject.Find cannot find them once deactivated, and CloseStory needs
+		// them again.
 		mainMenuCamera = GameObject.Find("MainMenuCamera");
 		NGUITools.SetActive(mainMenuCamera, false);
-		NGUITools.SetActive(GameObject.Find("LionRenderTextureCamera"), false);
+		lionRenderTextureCamera = GameObject.Find("LionRenderTextureCamera");
+		NGUITools.SetActive(lionRenderTextureCamera, false);
 
 		EventDelegate.Add(skipBtn.onClick, SkipBtn);
 
@@ -265,7 +267,7 @@ public class storyFull : MonoBehaviour {
 		NGUITools.SetActive(GameObject.Find("StoryCamera"),false);
 
 
-			NGUITools.SetActive(GameObject.Find("LionRenderTextureCamera"), true);
+			NGUITools.SetActive(lionRenderTextureCamera, true);
 
 		NGUITools.SetActive(mainMenuCamera, true);
 		

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static float FrameTime = 0.02f;
         public static TextWriter Out = Console.Out;
         public static readonly List<string> OpenedUrls = new List<string>();
-        public static readonly List<string> Log = new List<string>();
+        public static readonly System.Collections.Concurrent.ConcurrentQueue<string> Log = new System.Collections.Concurrent.ConcurrentQueue<string>();
         public static int QualityLevel;
         public static bool QuitRequested;
         public static string OperatingSystem = "Android OS 8.1.0 / API-27";
@@ -50,7 +50,7 @@ namespace UnityEngine
 
         internal static void Print(string line)
         {
-            Log.Add(line);
+            Log.Enqueue(line);
             Out.WriteLine(line);
         }
 
@@ -133,7 +133,7 @@ namespace UnityEngine
                     if (op.allowSceneActivation) { loads.Remove(op); pendingLevel = op.level; op.Finish(); }
                 foreach (Behaviour b in Running()) Call(b, "LateUpdate");
             }
-            finally { inFrame = false; }
+            finally { inFrame = false; Input.EndFrame(); }
             if (pendingLevel != null)
             {
                 string level = pendingLevel;

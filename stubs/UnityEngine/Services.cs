@@ -112,17 +112,20 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         internal static readonly List<Touch> touches = new List<Touch>();
         public static Vector3 acceleration { get; internal set; }
 
-        internal static void Reset() { held.Clear(); touches.Clear(); acceleration = Vector3.zero; }
+        internal static void Reset() { held.Clear(); pressed.Clear(); touches.Clear(); acceleration = Vector3.zero; }
 
-        /// <summary>The host holds or releases a key.</summary>
-        public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
+        /// <summary>The host holds or releases a key; a key newly held is down for the next frame.</summary>
+        public static void SetKey(KeyCode key, bool down) { if (!down) held.Remove(key); else if (held.Add(key)) pressed.Add(key); }
+        internal static void EndFrame() { pressed.Clear(); }
         /// <summary>The host tilts the device.</summary>
         public static void SetAcceleration(Vector3 value) { acceleration = value; }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
     }
