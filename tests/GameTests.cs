@@ -67,6 +67,13 @@ public class GameTests : Engine
         Assert.True(Get<Projector>(player, "frontLight").enabled);
         Send("TonnelTrigger", "OnTriggerExit", player.GetComponent<Collider>());
         Assert.False(Get<Projector>(player, "frontLight").enabled);
+        var simple = Scenes.Add<SoudController>(Scenes.Obj("SimpleEngineSound"));
+        simple.engineSoundStyle = SoudController.EngineAudioOptions.Simple;
+        Scenes.Set(simple, "m_CarController", player);
+        Scenes.Set(simple, "highAccelClip", new AudioClip());
+        Accelerate(0.5f);
+        player.Die();
+        Run(0.1f);
         Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message + e.StackTrace.Split((char)10)[0])));
 
         PlayerPrefs.SetFloat("MusicSettings", 0.5f);

@@ -79,7 +79,7 @@ public class MenuJobTests : Engine
             Run(0.2f);
             Assert.False(Shown("mainMenuPanel"));
             Input.SetKey(KeyCode.Escape, true);
-            Host.Frame();
+            Run(0.1f);
             Input.SetKey(KeyCode.Escape, false);
             Assert.True(Shown("mainMenuPanel"));
             Assert.False(Host.QuitRequested);
@@ -97,7 +97,7 @@ public class MenuJobTests : Engine
         AndroidAdMob.Client.AdsAvailable = false;
         PlayerPrefs.SetInt("AllowShowStoreScreen", 1);
         ui = MainMenu();
-        Assert.True(Shown("sroreMenuPanel") || PlayerPrefs.GetInt("AllowShowStoreScreen") == 0);
+        Assert.True(Shown("sroreMenuPanel"));
         Assert.Equal(0, PlayerPrefs.GetInt("AllowShowStoreScreen"));
         Send("MainMenuButtons", "BackBtnToMenu");
         Run(0.2f);

@@ -46,6 +46,9 @@ public class MenuMoreTests : Engine
         Send("MainMenuButtons", "BackBtnToMenu");
         Run(0.2f);
         Assert.Equal("Vespa 125 Primavera", Text(ui, "bikeNameGarageLbl"));
+        Send("MainMenuButtons", "GaragesBtn");
+        Run(0.2f);
+        Assert.True(Get<GameObject>(ui, "playBtnFromGarage_GO").activeSelf);
     }
 
     [Fact]
@@ -166,6 +169,22 @@ public class MenuMoreTests : Engine
         int before = AndroidAdMob.Client.InterstitialsShown;
         for (int i = 0; i < 20; i++) { Run(6f); Scenes.Add<GameOverInterstitial>(over); Run(1f); }
         Assert.InRange(AndroidAdMob.Client.InterstitialsShown - before, 4, 16);
+
+        AndroidAdMob.Client.AdsAvailable = false;
+        ads.ShowInterstitialAd();
+        Run(6f);
+        for (int i = 0; i < 15; i++)
+        {
+            Load("Loader");
+            Host.SendMessage(ads.gameObject, "ShowInterstitialAdBackToMMenu");
+            Assert.Equal("MainMenu", Application.loadedLevelName);
+        }
+        AndroidAdMob.Client.AdsAvailable = true;
+        before = AndroidAdMob.Client.InterstitialsShown;
+        Run(6f);
+        ads.ShowInterstitialAd();
+        Run(1f);
+        Assert.Equal(before + 1, AndroidAdMob.Client.InterstitialsShown);
     }
 
     [Fact]
@@ -265,12 +284,19 @@ public class MenuMoreTests : Engine
         Host.OperatingSystem = "Android OS 7";
         Scenes.Add<SystemOsVersion>(Scenes.Obj("Os2"));
         Assert.Equal(70, SystemOsVersion.systemOsVersion);
+        Host.OperatingSystem = "Mac OS X 10.14.6";
+        Scenes.Add<SystemOsVersion>(Scenes.Obj("Os3"));
+        Scenes.Add<TestSysstemOSVersion>(Scenes.Obj("Os4"));
+        Host.Frame();
+        Assert.Equal(0, SystemOsVersion.systemOsVersion);
+        Assert.Empty(Host.Exceptions);
     }
 
     [Fact]
     public void M20_StoryPlaysWithTheFaderAndSkipRestoresTheMenuCamera()
     {
         GameObject menuCamera = Scenes.Obj("MainMenuCamera");
+        GameObject lionCamera = Scenes.Obj("LionRenderTextureCamera");
         Scenes.Obj("StoryCamera");
         GameObject root = Scenes.Obj("UIStoryRoot");
         GameObject storyGO = Scenes.Obj("Story", root);
@@ -281,12 +307,12 @@ public class MenuMoreTests : Engine
         story.lights = Scenes.Obj("lights", null, false);
         int fades = Fader.Instance.Fades.Count;
         Host.Frame();
-        Assert.False(menuCamera.activeSelf);
+        Assert.False(menuCamera.activeSelf || lionCamera.activeSelf);
         Assert.Equal(fades + 1, Fader.Instance.Fades.Count);
         Run(4.6f);
         Assert.True(story.lights.activeSelf);
         Host.SendMessage(skip.gameObject, "OnClick");
-        Assert.True(menuCamera.activeSelf);
+        Assert.True(menuCamera.activeSelf && lionCamera.activeSelf);
         Assert.False(root.activeSelf);
         Assert.Null(GameObject.Find("StoryCamera"));
     }

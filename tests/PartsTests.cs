@@ -35,6 +35,18 @@ public class PartsTests : Engine
         color.OnPointerClick(null);
         Assert.Equal(1f, lamp.GetComponent<Light>().color.a);
 
+        GameObject smoke = Scenes.Obj("DriftSmoke");
+        GameObject driftGO = Scenes.Obj("Drift", null, false);
+        DriftSvokeActivator drift = Scenes.Add<DriftSvokeActivator>(driftGO);
+        Scenes.Set(drift, "driftSmokeGO", smoke);
+        Scenes.Set(drift, "driftSmokeParticle", Scenes.Add<ParticleSystem>(smoke));
+        driftGO.SetActive(true);
+        drift.enabled = false;
+        Run(3f);
+        drift.enabled = true;
+        Run(3f);
+        Assert.True(smoke.activeSelf && smoke.GetComponent<ParticleSystem>().isPlaying);
+
         GameObject store = Scenes.Obj("Store");
         StoreManager manager = Scenes.Add<StoreManager>(store);
         var units = Scenes.Add<UnityEngine.UI.Text>(Scenes.Obj("Units", store));

@@ -136,11 +136,16 @@ public class RunTests : Engine
         Host.Frame();
         Send("Car_Police", "OnTriggerEnter", player.GetComponent<Collider>());
         Assert.True(player.PursuitActive);
+        GameObject other = Object.Instantiate(police);
+        other.name = "Car_Police";
+        var front = Get<CarFrontCollTrigerPolice>(police.GetComponent<CarsObstaclesMovementPolice>(), "carFrontCollTriger");
+        Host.SendMessage(front.gameObject, "OnTriggerEnter", other.GetComponent<Collider>());
         Run(1f);
         Assert.Equal(8, player.GetComponent<PlayerScoreUGUI>().Multiplier_k);
         player.Die();
         Run(0.1f);
         Assert.True(PlayerPrefs.GetFloat("PolicePursuitTime") > 0.5f);
+        Assert.Equal("", string.Join("\n", Host.Exceptions.Select(e => e.Message + e.StackTrace.Split((char)10)[0])));
     }
 
     [Fact]

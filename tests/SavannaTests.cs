@@ -49,6 +49,8 @@ public class SavannaTests : Engine
         Assert.Equal(0, PlayerPrefs.GetInt("SavedWingsAttempts"));
         Host.SendMessage(Pickup(CrownWingsPowerUps.Type.Wings), "OnTriggerEnter", body);
         Assert.Equal(1, PlayerPrefs.GetInt("SavedWingsAttempts"));
+        Host.SendMessage(Pickup(CrownWingsPowerUps.Type.Wings), "OnTriggerEnter", body);
+        Assert.Equal(1, PlayerPrefs.GetInt("SavedWingsAttempts"));
         Assert.Equal("1", Get<UILabel>(c, "wingsNumLblNGUI").text);
 
         Host.SendMessage(wings.gameObject, "OnClick");
@@ -60,6 +62,7 @@ public class SavannaTests : Engine
         Assert.Equal(PlayerPoweUpsUGUI.State.Normal, powers.CurrentPowerState);
 
         PlayerPrefs.SetInt("SavedCrownAttempts", 0);
+        c.AddCrownPieses();
         c.AddCrownPieses();
         c.AddCrownPieses();
         Assert.Equal(1, PlayerPrefs.GetInt("SavedCrownAttempts"));
