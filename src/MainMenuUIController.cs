@@ -1393,11 +1393,11 @@ public class MainMenuUIController : MonoBehaviour
     {
         NGUITools.SetActive(rateUsPanel_GO, false);
 
-        int tempVal = PlayerPrefs.GetInt("NextRateUsPopupShowing");
+        int nextShowing = PlayerPrefs.GetInt("NextRateUsPopupShowing");
         // Random.Range with int arguments excludes the upper bound, so the next threshold moves
         // forward by 3 to 7 launches. For example, 6 becomes somewhere from 9 to 13.
-        tempVal += UnityEngine.Random.Range(3, 8);
-        PlayerPrefs.SetInt("NextRateUsPopupShowing", tempVal);
+        nextShowing += UnityEngine.Random.Range(3, 8);
+        PlayerPrefs.SetInt("NextRateUsPopupShowing", nextShowing);
     }
 
     //this will be used almost in all levels

@@ -64,7 +64,7 @@ public class MeatScaleScript : MonoBehaviour {
 
 		prevNumOfMeat = curNumOfMeat;
 
-		scaleVal =  (float)meatInTargetScale/(float)targetNumOfMeat;
+		scaleVal =  (float)meatInTargetScale/targetNumOfMeat;
 		if(scaleVal <= 1f){
 			scaleSprite.fillAmount = scaleVal;
 		}else{

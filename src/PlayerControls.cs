@@ -332,7 +332,7 @@ public class PlayerControls : MonoBehaviour
     private float halfScreen = Screen.width / 2f;
     private float checkDist = 50;
 
-    private float k;
+    private float speedFieldOfView;
 
     [HideInInspector]
     public int turnKey;
@@ -724,32 +724,32 @@ public class PlayerControls : MonoBehaviour
             GearChanging();
             CheckDeath();
 
-            float a = 0;
-            float b = 0;
-            float c = 0;
+            float camTargetX = 0;
+            float camTargetY = 0;
+            float camTargetZ = 0;
 
-            // d is the speed gap per second. A positive value (still speeding up) pulls the camera
-            // back by d * 0.1. A negative value (slowing down) pushes it forward by the smaller
-            // factor 0.02, but eases twice as fast.
-            float d = (TargetSpeed - speed) / UnityEngine.Time.deltaTime;
+            // A positive speed gap per second (still speeding up) pulls the camera back by the gap
+            // * 0.1. A negative value (slowing down) pushes it forward by the smaller factor 0.02,
+            // but eases twice as fast.
+            float speedGapPerSecond = (TargetSpeed - speed) / UnityEngine.Time.deltaTime;
 
-            if (d >= 0)
+            if (speedGapPerSecond >= 0)
             {
-                c = Mathf.Lerp(cameraLocalPosition.z, cameraLocalPosition.z - d * 0.1f, UnityEngine.Time.deltaTime * 0.4f);
+                camTargetZ = Mathf.Lerp(cameraLocalPosition.z, cameraLocalPosition.z - speedGapPerSecond * 0.1f, UnityEngine.Time.deltaTime * 0.4f);
             }
 
 
             else
             {
-                c = Mathf.Lerp(cameraLocalPosition.z, cameraLocalPosition.z - d * 0.02f, UnityEngine.Time.deltaTime * 0.8f);
+                camTargetZ = Mathf.Lerp(cameraLocalPosition.z, cameraLocalPosition.z - speedGapPerSecond * 0.02f, UnityEngine.Time.deltaTime * 0.8f);
             }
 
-            const float x1 = -14f;
-            const float x2 = 14f;
+            const float minCameraX = -14f;
+            const float maxCameraX = 14f;
 
-            a = curSpin * 0.05f;
+            camTargetX = curSpin * 0.05f;
 
-            b = CameraObject.transform.localPosition.y;
+            camTargetY = CameraObject.transform.localPosition.y;
 
 
             // The camera height bobs slightly. It rises by trimbleCamY until it passes 2.291, then
@@ -759,12 +759,12 @@ public class PlayerControls : MonoBehaviour
             {
                 if (trimbleCamY > 0)
                 {
-                    if (b < 2.291f)
+                    if (camTargetY < 2.291f)
                     {
-                        b = Mathf.Lerp(startCamLocalPos.y, startCamLocalPos.y + trimbleCamY, 20 * (Time.time - startTrimbleCamTime));
+                        camTargetY = Mathf.Lerp(startCamLocalPos.y, startCamLocalPos.y + trimbleCamY, 20 * (Time.time - startTrimbleCamTime));
                     }
 
-                    else if (b >= 2.291f)
+                    else if (camTargetY >= 2.291f)
                     {
 
                         trimbleCamY = -trimbleCamY;
@@ -775,12 +775,12 @@ public class PlayerControls : MonoBehaviour
                 else
                 {
 
-                    if (b > 2.289f)
+                    if (camTargetY > 2.289f)
                     {
-                        b = Mathf.Lerp(startCamLocalPos.y, startCamLocalPos.y + trimbleCamY, 15 * (Time.time - startTrimbleCamTime));
+                        camTargetY = Mathf.Lerp(startCamLocalPos.y, startCamLocalPos.y + trimbleCamY, 15 * (Time.time - startTrimbleCamTime));
                     }
 
-                    else if (b <= 2.289f)
+                    else if (camTargetY <= 2.289f)
                     {
                         trimbleCamY = -trimbleCamY;
                         startTrimbleCamTime = Time.time;
@@ -790,8 +790,7 @@ public class PlayerControls : MonoBehaviour
 
             }
 
-            Vector3 hitTarget = CameraObject.transform.localPosition;
-            hitTarget = new Vector3(a, b, c);
+            Vector3 hitTarget = new Vector3(camTargetX, camTargetY, camTargetZ);
 
             Vector3 cameraPos = Vector3.Slerp(prevCameraPos, hitTarget, 0.5f);
 
@@ -803,14 +802,14 @@ public class PlayerControls : MonoBehaviour
                 CameraObject.transform.localPosition = Vector3.Slerp(prevCameraPos, hitTarget, 0.5f);
 
                 // The camera's world x is eased 15% per frame back into the range -14 to 14.
-                if (CameraObject.transform.position.x < x1)
+                if (CameraObject.transform.position.x < minCameraX)
                 {
-                    CameraObject.transform.position = Vector3.Lerp(CameraObject.transform.position, new Vector3(x1, CameraObject.transform.position.y, CameraObject.transform.position.z), 0.15f);
+                    CameraObject.transform.position = Vector3.Lerp(CameraObject.transform.position, new Vector3(minCameraX, CameraObject.transform.position.y, CameraObject.transform.position.z), 0.15f);
                 }
 
-                if (CameraObject.transform.position.x > x2)
+                if (CameraObject.transform.position.x > maxCameraX)
                 {
-                    CameraObject.transform.position = Vector3.Lerp(CameraObject.transform.position, new Vector3(x2, CameraObject.transform.position.y, CameraObject.transform.position.z), 0.15f);
+                    CameraObject.transform.position = Vector3.Lerp(CameraObject.transform.position, new Vector3(maxCameraX, CameraObject.transform.position.y, CameraObject.transform.position.z), 0.15f);
                 }
             }
 
@@ -1027,8 +1026,8 @@ public class PlayerControls : MonoBehaviour
 
                 // Field of view rises linearly from 57 at minSpeed to 77 at MaxSpeed. With 10 and
                 // 35, a speed of 22.5 gives 67. Boosted speed above MaxSpeed is held at 77.
-                k = 57 + 20f / (MaxSpeed - minSpeed) * (speed - minSpeed);
-                Camera.main.fieldOfView = k;
+                speedFieldOfView = 57 + 20f / (MaxSpeed - minSpeed) * (speed - minSpeed);
+                Camera.main.fieldOfView = speedFieldOfView;
             }
 
             else if (speed > MaxSpeed)
@@ -1285,8 +1284,8 @@ public class PlayerControls : MonoBehaviour
         float f = Mathf.Abs(speed / tempMaxSpeed);
         // Each gear covers an equal quarter of the speed ratio. In gear 1 the bike shifts up above
         // 0.5 and down below 0.25. The gear stays within 0 to 3.
-        float upgearlimit = (1f / (float)NoOfGears) * (cur_GearNum + 1);
-        float downgearlimit = (1f / (float)NoOfGears) * (cur_GearNum);
+        float upgearlimit = (1f / NoOfGears) * (cur_GearNum + 1);
+        float downgearlimit = (1f / NoOfGears) * (cur_GearNum);
 
         if (cur_GearNum > 0 && f < downgearlimit)
         {
@@ -1327,7 +1326,7 @@ public class PlayerControls : MonoBehaviour
 
     void CalculateGearFactor()
     {
-        float f = (1f / (float)NoOfGears);
+        float f = (1f / NoOfGears);
         // This gives the position of the speed ratio inside the current gear's band. A ratio of
         // 0.375 in gear 1 (band 0.25 to 0.5) gives 0.5. The value then eases toward that at 5 *
         // deltaTime.

@@ -84,13 +84,13 @@ public class PoliceCarController : MonoBehaviour
 			
 			// Arms the one-shot teardown below, so the menu is hidden and the siren stopped only
 			// once after a chase ends.
-			temp = false;			
+			pursuitEndHandled = false;			
 		}
 		else
 		{
-			if(temp == false)
+			if(pursuitEndHandled == false)
 			{
-				temp = true;				
+				pursuitEndHandled = true;				
 				policePursuitMenuController.HidePolicePursuiteMenu();
 				sireneLoop.enabled = false;
 				sireneLightsGO.SetActive(false);
@@ -100,7 +100,7 @@ public class PoliceCarController : MonoBehaviour
 		
 	}
 
-	private bool temp = false;
+	private bool pursuitEndHandled = false;
 	private float sireneChangeColorNextIter = 0;
 	private float sireneChangeColorDelay = 0.25f;
 	

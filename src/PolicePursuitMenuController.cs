@@ -46,15 +46,15 @@ public class PolicePursuitMenuController : MonoBehaviour {
 				carsObstaclesMovement = GameObject.Find("Car_Police").GetComponent<CarsObstaclesMovementPolice>();
 			}else{
 				// Full bar at distance 0, empty at 295 or beyond; for example 59 gives 0.8.
-				float tempVar = 1 - (carsObstaclesMovement.pursuiteDistance/ 295);
-				if(tempVar > 1f){
-					tempVar = 1f;
+				float pursuitFill = 1 - (carsObstaclesMovement.pursuiteDistance/ 295);
+				if(pursuitFill > 1f){
+					pursuitFill = 1f;
 				}
-				if(tempVar < 0f){
-					tempVar = 0f;
+				if(pursuitFill < 0f){
+					pursuitFill = 0f;
 				}
 
-				pursuitLine_Sprite.fillAmount = tempVar;
+				pursuitLine_Sprite.fillAmount = pursuitFill;
 
 				// Seconds left in a 30-second window from pursuit start; each six seconds drops
 				// one star, so 10 s in leaves 20 and four stars.

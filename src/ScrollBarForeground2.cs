@@ -22,6 +22,6 @@ public class ScrollBarForeground2 : MonoBehaviour {
 	void Update () {
 		curSprite.fillAmount = 1 - scrollBar.value;
 		// Thumb y runs from 167 at value 0 to about -166.7 at value 1.
-		thumb.transform.localPosition = new Vector2(6.568817f, 167f - 333.7f*scrollBar.value);
+		thumb.transform.localPosition = new Vector2(topThumbPos.x, 167f - 333.7f*scrollBar.value);
 	}
 }

@@ -63,7 +63,7 @@ public class SoudController : MonoBehaviour
 			// Outside Playing all sources are muted rather than stopped, so they keep
 			// looping silently. The simple style has only the high source.
 			if(m_CarController.CurrentGameState == PlayerControls.GameState.Playing){
-				Controller_3 ();
+				ControlEngineAudio ();
 			}else{
 				if(engineSoundStyle == EngineAudioOptions.FourChannel){
 					m_LowAccel.volume = 0f;
@@ -81,13 +81,13 @@ public class SoudController : MonoBehaviour
 	}
 
 	// Engine audio pitch and volume control
-	void Controller_3(){
-		float tempSpeed = 0f;
+	void ControlEngineAudio(){
+		float highPitch = 0f;
 
 			if(m_CarController.startAcceleration)
 			{
-				tempSpeed = ULerp(1.0f, 2.0f, m_CarController.Revs);
-				m_HighAccel.pitch = tempSpeed;
+				highPitch = ULerp(1.0f, 2.0f, m_CarController.Revs);
+				m_HighAccel.pitch = highPitch;
 			}else if(engineSoundStyle == EngineAudioOptions.FourChannel){
 				// On release the push sound restarts at full volume, log10(10) = 1.
 				fadePushSound = 10;
@@ -108,18 +108,18 @@ public class SoudController : MonoBehaviour
 
 
 		// lerp the pitch of the engine audio sources between their min and maximum, based upon the Revs of the car.
-		float tempLowAccSpeed = ULerp(0.1f, 1.8f, m_CarController.Revs);
+		float lowAccelPitch = ULerp(0.1f, 1.8f, m_CarController.Revs);
 		// As the high sound rises the low one falls: at full acceleration with high at 1, low is
 		// 0.2.
 		float lerpVol = ULerp(0.2f, 1f, m_CarController.acceleration);
 		if(!m_CarController.isRearUpActive){
-			m_LowAccel.pitch = tempLowAccSpeed;
-			m_LowDecel.pitch = tempSpeed;
+			m_LowAccel.pitch = lowAccelPitch;
+			m_LowDecel.pitch = highPitch;
 			m_LowAccel.volume = lerpVol*(1.2f - m_HighAccel.volume);
 		}else{
 			// Rear-up raises low pitches and low-accel volume by 10 percent.
-			m_LowAccel.pitch = tempLowAccSpeed*1.1f;
-			m_LowDecel.pitch = tempSpeed*1.1f;
+			m_LowAccel.pitch = lowAccelPitch*1.1f;
+			m_LowDecel.pitch = highPitch*1.1f;
 			m_LowAccel.volume = lerpVol*(1.2f - m_HighAccel.volume) * 1.1f;
 		}
 

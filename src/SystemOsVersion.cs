@@ -28,14 +28,14 @@ public class SystemOsVersion : MonoBehaviour {
 		// trailing zero, so "X OS 7" gives 70.
 		foreach(string item in systemNumBlocks){
 			if(item == "OS" || item == "os" || item == "Os"){
-				int myNum = Array.IndexOf(systemNumBlocks, item);
-				int num2 = systemNumBlocks.Length - 1 - myNum;
-				if(num2 < 2){
-					systemNumString = systemNumBlocks[myNum+1] + "0";
+				int osIndex = Array.IndexOf(systemNumBlocks, item);
+				int tokensAfterOs = systemNumBlocks.Length - 1 - osIndex;
+				if(tokensAfterOs < 2){
+					systemNumString = systemNumBlocks[osIndex+1] + "0";
 				}else{
 			
 					for(int i = 0; i < 2; i++){
-						systemNumString += systemNumBlocks[myNum+1 + i];
+						systemNumString += systemNumBlocks[osIndex+1 + i];
 					}
 				}
 				int.TryParse(systemNumString, out systemOsVersion);
