@@ -25,15 +25,15 @@ public class BotPanelWidthCorrector : MonoBehaviour {
         float phoneScreenWidth = Screen.width;
         float phoneScreenHeight = Screen.height;
 
-        float f = phoneScreenWidth / phoneScreenHeight;
+        float widthScale = phoneScreenWidth / phoneScreenHeight;
 
         // Ratio to the reference 1.498328; e.g. 1920x1080 gives 1.778 / 1.498 ≈ 1.19.
-        f = f / 1.498328f;
+        widthScale = widthScale / 1.498328f;
 
 
         // All five transforms get the panel's scaled values, not their own; z becomes 1 when the
         // Vector2 is assigned to localScale.
-        Vector2 scaleVec = new Vector3(butonsPanel_T.localScale.x * f, butonsPanel_T.localScale.y * f);
+        Vector2 scaleVec = new Vector3(butonsPanel_T.localScale.x * widthScale, butonsPanel_T.localScale.y * widthScale);
 
 
         butonsPanel_T.localScale = scaleVec;

@@ -13,13 +13,13 @@ public class CamelRotScript : MonoBehaviour {
 		if (allowInit) {
 			int ran = Random.Range (0, 2);
 			if (ran == 0) {
-				Vector3 temp = transform.parent.localRotation.eulerAngles;
-				transform.localRotation = Quaternion.Euler (new Vector3 (temp.x, temp.y + 90, temp.z));
+				Vector3 parentAngles = transform.parent.localRotation.eulerAngles;
+				transform.localRotation = Quaternion.Euler (new Vector3 (parentAngles.x, parentAngles.y + 90, parentAngles.z));
 				i++;
 			}
 			if (ran == 1) {
-				Vector3 temp = transform.parent.localRotation.eulerAngles;
-				transform.localRotation = Quaternion.Euler (new Vector3 (temp.x, temp.y - 90, temp.z));
+				Vector3 parentAngles = transform.parent.localRotation.eulerAngles;
+				transform.localRotation = Quaternion.Euler (new Vector3 (parentAngles.x, parentAngles.y - 90, parentAngles.z));
 				i++;
 			}
 			allowInit = false;

@@ -33,8 +33,8 @@ public class CrownWingsPowerUps : MonoBehaviour {
         if (type == Type.Wings) {
             // Appears only if more than 30 s have passed since the last pickup of that type, and
             // then with a 1 in 3 chance, since Random.Range(0, 3) returns 0, 1 or 2.
-            float p = Time.time - crownAndWingsController.lastCollectedWingsTime;
-            if (p > 30)
+            float sinceLastPickup = Time.time - crownAndWingsController.lastCollectedWingsTime;
+            if (sinceLastPickup > 30)
             {
                 int rand = Random.Range(0, 3);
                 if (rand == 2)
@@ -58,8 +58,8 @@ public class CrownWingsPowerUps : MonoBehaviour {
         }
         else if (type == Type.Crown)
         {
-            float p = Time.time - crownAndWingsController.lastCollectedCrownTime;
-            if (p > 30)
+            float sinceLastPickup = Time.time - crownAndWingsController.lastCollectedCrownTime;
+            if (sinceLastPickup > 30)
             {
                 int rand = Random.Range(0, 3);
                 if (rand == 2)

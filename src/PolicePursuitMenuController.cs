@@ -58,41 +58,41 @@ public class PolicePursuitMenuController : MonoBehaviour {
 
 				// Seconds left in a 30-second window from pursuit start; each six seconds drops
 				// one star, so 10 s in leaves 20 and four stars.
-				float t = playerControls.pursuitStartTime + 30f - Time.fixedTime;
-				if(t < 0){
-					t = 0;
+				float secondsLeft = playerControls.pursuitStartTime + 30f - Time.fixedTime;
+				if(secondsLeft < 0){
+					secondsLeft = 0;
 				}
-				if(t > 24){
+				if(secondsLeft > 24){
 					NGUITools.SetActive(star_1_GO, true);
 					NGUITools.SetActive(star_2_GO, true);
 					NGUITools.SetActive(star_3_GO, true);
 					NGUITools.SetActive(star_4_GO, true);
 					NGUITools.SetActive(star_5_GO, true);
-				}else if(t > 18 && t <= 24){
+				}else if(secondsLeft > 18 && secondsLeft <= 24){
 					NGUITools.SetActive(star_1_GO, true);
 					NGUITools.SetActive(star_2_GO, true);
 					NGUITools.SetActive(star_3_GO, true);
 					NGUITools.SetActive(star_4_GO, true);
 					NGUITools.SetActive(star_5_GO, false);
-				}else if(t > 12 && t <= 18){
+				}else if(secondsLeft > 12 && secondsLeft <= 18){
 					NGUITools.SetActive(star_1_GO, true);
 					NGUITools.SetActive(star_2_GO, true);
 					NGUITools.SetActive(star_3_GO, true);
 					NGUITools.SetActive(star_4_GO, false);
 					NGUITools.SetActive(star_5_GO, false);
-				}else if(t > 6 && t <= 12){
+				}else if(secondsLeft > 6 && secondsLeft <= 12){
 					NGUITools.SetActive(star_1_GO, true);
 					NGUITools.SetActive(star_2_GO, true);
 					NGUITools.SetActive(star_3_GO, false);
 					NGUITools.SetActive(star_4_GO, false);
 					NGUITools.SetActive(star_5_GO, false);
-				}else if(t > 0 && t <= 6){
+				}else if(secondsLeft > 0 && secondsLeft <= 6){
 					NGUITools.SetActive(star_1_GO, true);
 					NGUITools.SetActive(star_2_GO, false);
 					NGUITools.SetActive(star_3_GO, false);
 					NGUITools.SetActive(star_4_GO, false);
 					NGUITools.SetActive(star_5_GO, false);
-				}else if(t <= 0){
+				}else if(secondsLeft <= 0){
 					NGUITools.SetActive(star_1_GO, false);
 					NGUITools.SetActive(star_2_GO, false);
 					NGUITools.SetActive(star_3_GO, false);
