@@ -85,8 +85,7 @@ public class MiamiManScript : MonoBehaviour {
 
 			// While frightened, its pose is left alone so the fright animation can move it.
 			if (!anim.GetBool ("AllowFright")) {
-				// Passes quaternion components x and z as if they were Euler angles; only the y
-				// angle is reset to the start value.
+				// Keeps the current x and z angles; only the y angle is reset to the start value.
 				transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.eulerAngles.x, startYRot, transform.localRotation.eulerAngles.z));
 				// Position resets on x and y only; z is left as it is.
 				transform.localPosition = new Vector3 (startPos.x, startPos.y, transform.localPosition.z);
